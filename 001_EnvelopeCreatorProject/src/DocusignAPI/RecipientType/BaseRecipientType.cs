@@ -1,0 +1,7 @@
+namespace EnvelopeCreatorProject.DocusignAPI.RecipientType
+{
+    public abstract class BaseRecipientType
+    {
+        public abstract RecipientTypeCode GetType();        
+    }
+}

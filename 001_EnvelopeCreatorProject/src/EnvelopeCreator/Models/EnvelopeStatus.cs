@@ -1,0 +1,8 @@
+namespace EnvelopeCreator.Models
+{
+    public enum EnvelopeStatus
+    {
+        Sent,
+        Created
+    }
+}

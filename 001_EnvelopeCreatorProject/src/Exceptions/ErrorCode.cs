@@ -1,0 +1,9 @@
+namespace EnvelopeCreatorProject.Exceptions {
+	public enum ErrorCode {
+		Success = 1,
+		Unknown,
+		OAuthError,
+		InvalidRecipientType,
+		InvalidSignerHost
+	}
+}

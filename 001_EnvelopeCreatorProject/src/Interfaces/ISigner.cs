@@ -1,0 +1,9 @@
+namespace EnvelopeCreatorProject.Interfaces
+{
+    using Models;
+
+    public interface ISigner
+    {
+        EnvelopeResult GenerateEnvelope(EnvelopeData envelopeData);
+    }
+}

@@ -1,0 +1,8 @@
+namespace EnvelopeCreatorProject.Models.Builders
+{
+    using System.Text;
+    public interface IEnvelopeBuilder
+    {
+        void BuildTo(StringBuilder strBuilder);
+    }
+}

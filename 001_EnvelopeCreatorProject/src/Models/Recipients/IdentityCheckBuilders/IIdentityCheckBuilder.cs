@@ -1,0 +1,8 @@
+namespace EnvelopeCreatorProject.Models.Recipients.IdentityCheckBuilders
+{
+    using DocusignAPI;
+    public interface IIdentityCheckBuilder
+    {
+        string Build(Recipient recipient);
+    }
+}

@@ -1,0 +1,15 @@
+namespace EnvelopeCreatorProject.Models.Recipients.IdentityCheckBuilders
+{
+    using DocusignAPI;
+    using IdentityCheck;
+
+
+    public class IdCheckBuilderBuilder : AuthTypeBuilder, IIdentityCheckBuilder
+    {
+        public string Build(Recipient recipient)
+        {
+            base.Build(recipient);
+            return this._objRecipient.ToString();
+        }
+    }
+}

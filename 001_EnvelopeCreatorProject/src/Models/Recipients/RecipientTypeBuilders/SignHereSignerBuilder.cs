@@ -1,0 +1,33 @@
+namespace EnvelopeCreatorProject.Models.Recipients.RecipientTypeBuilders
+{
+    using System.Collections.Generic;
+    using DocusignAPI;
+    using EnvelopeCreator.DocusignAPI;
+    using Signers;
+    using Newtonsoft.Json;
+    internal class SignHereSignerBuilder : SignerRecipientsBuilder
+    {
+        internal SignHereSignerBuilder(
+            List<Tab> signHereTabs,
+            List<Tab> initialsTabs,
+            List<Tab> dataSignFields,
+            List<HtmlTab> textTabs,
+            List<HtmlTab> checkboxTabs,
+            List<RadioGroupTab> radioGroupTabs)
+            : base(signHereTabs, initialsTabs, dataSignFields, textTabs, checkboxTabs, radioGroupTabs)
+        {
+        }
+
+        protected override string GetData(Recipient recipient)
+        {
+            return $"{{{"\""}email{"\""}:{JsonConvert.ToString(recipient.Email)}," +
+                    $"{"\""}name{"\""}:{JsonConvert.ToString(recipient.UserName)}," +
+                    $"{GetRecipientCommonInfo(recipient)}," +
+                    $"{GetSignatureInfoTo(recipient)}," +
+                    $"{GetSignTabs(recipient)}}}";
+        }
+
+        internal override string GetRecipientsData()
+            => @"""signers"":[" + base.GetRecipientsData() + "]";
+    }
+}

@@ -1,0 +1,8 @@
+namespace EnvelopeCreatorProject.Models
+{
+    public enum SignLocation
+    {
+        Online, 
+        InPerson
+    }
+}

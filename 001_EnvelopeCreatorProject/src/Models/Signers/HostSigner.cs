@@ -1,0 +1,7 @@
+namespace EnvelopeCreatorProject.Models.Signers {
+	public class HostSigner {
+		public string HostName { get; set; }
+		public string HostEmail { get; set; }
+	}
+
+}
