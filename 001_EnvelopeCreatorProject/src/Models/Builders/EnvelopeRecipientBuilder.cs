@@ -6,6 +6,7 @@ using EnvelopeCreatorProject.Models.Recipients;
 using EnvelopeCreatorProject.Models.Signers;
 using EnvelopeCreatorProject.Models.Recipients.RecipientTypeBuilders;
 using EnvelopeCreator.DocusignAPI;
+using RecipientType = EnvelopeCreatorProject.DocusignAPI.RecipientType;
 
 namespace EnvelopeCreatorProject.Models.Builders
 {

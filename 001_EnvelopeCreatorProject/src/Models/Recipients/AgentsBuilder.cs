@@ -1,6 +1,7 @@
 using System;
 using Newtonsoft.Json;
 using EnvelopeCreatorProject.DocusignAPI;
+using RecipientType = EnvelopeCreatorProject.DocusignAPI.RecipientType;
 
 namespace EnvelopeCreatorProject.Models.Recipients
 {
