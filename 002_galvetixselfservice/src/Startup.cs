@@ -20,7 +20,7 @@ namespace galvetix.selfservice {
 
         public void ConfigureServices(IServiceCollection services) 
         {
-            services.AddControllers();
+            services.AddControllers().AddWebApiConventions();
 
             services.AddScoped<ISignHelperService, SignHelperService>(s => new SignHelperService(
                 Settings.RENVIFEN_USERNAME,

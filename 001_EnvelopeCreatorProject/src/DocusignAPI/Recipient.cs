@@ -100,7 +100,7 @@ namespace EnvelopeCreatorProject.DocusignAPI
         {
             if(!Enum.TryParse<RecipientTypeCode>(recipientType, out var code) || !this.typesToRecipient.TryGetValue(code, out var requestedRecipient))
             {
-                throw new RecipientTypeNullException(null);
+                throw new RecipientTypeNullException(this);
             }
 
             return requestedRecipient;
