@@ -31,7 +31,7 @@ namespace EnvelopeCreatorProject
             string oauthToken = "";
 
             string docusignTokenURL = createDocusignURL("/oauth2/token", environmentURL);
-            string tokenParams = $"grant_type=password&client_id={_docusignIntegratorKey}&username={DocusignUsername}&password={DocusignPassword}&scope=api";
+            string tokenParams = $"grant_type=password&client_id={WebUtility.UrlEncode(_docusignIntegratorKey)}&username={WebUtility.UrlEncode(DocusignUsername)}&password={WebUtility.UrlEncode(DocusignPassword)}&scope=api";
             
             oauthToken = makeRequest(docusignTokenURL, "POST", "application/x-www-form-urlencoded", tokenParams);
             
@@ -57,7 +57,7 @@ namespace EnvelopeCreatorProject
             {
                 string docusignTokenRevokeURL = createDocusignURL("/oauth2/revoke", environmentURL);
 
-                string tokenParams = "token=" + DocusignToken;
+                string tokenParams = "token=" + WebUtility.UrlEncode(DocusignToken);
 
                 string oauthTokenRevokeResponse = makeRequest(docusignTokenRevokeURL, "POST", "application/x-www-form-urlencoded", tokenParams);
 
@@ -90,30 +90,23 @@ namespace EnvelopeCreatorProject
                 Stream requestStream = null;
                 if (!contentType.Equals("GET"))
                 {
-                    using (requestStream)
+                    using (requestStream = request.GetRequestStream())
                     {
-                        requestStream = request.GetRequestStream();
                         requestStream.Write(bytes, 0, bytes.Length);
                     }
                 }
                 //This web response object responds the webrequest based on the request method
                 WebResponse webResponse = null;
 
-                using (webResponse)
+                request.Timeout = 60000;
+                using (webResponse = request.GetResponse())
                 {
-                    request.Timeout = 60000;
-                    webResponse = request.GetResponse();
 
 
                     Stream webStream = webResponse.GetResponseStream();
-                    int responseContentLength = Convert.ToInt32(webResponse.Headers["Content-Length"]);
-
-
-                    BinaryReader responseReader = new BinaryReader(webStream);
-                    bytes = responseReader.ReadBytes(responseContentLength);
 
                     //Converting the web response to UTF8 string format
-                    webResult = System.Text.Encoding.UTF8.GetString(bytes);
+                    webResult = new StreamReader(webStream, System.Text.Encoding.UTF8).ReadToEnd();
 
                 }
 
@@ -168,21 +161,15 @@ namespace EnvelopeCreatorProject
 
                 WebResponse webResponse = null;
 
-                using (webResponse)
+                request.Timeout = 60000;
+                using (webResponse = request.GetResponse())
                 {
-                    request.Timeout = 60000;
-                    webResponse = request.GetResponse();
 
 
                     Stream webStream = webResponse.GetResponseStream();
-                    int responseContentLength = Convert.ToInt32(webResponse.Headers["Content-Length"]);
-
-
-                    BinaryReader responseReader = new BinaryReader(webStream);
-                    var bytes = responseReader.ReadBytes(responseContentLength);
 
                     //Converting the web response to UTF8 string format
-                    jsonAccountInfo = System.Text.Encoding.UTF8.GetString(bytes);
+                    jsonAccountInfo = new StreamReader(webStream, System.Text.Encoding.UTF8).ReadToEnd();
 
                 }
 

@@ -72,16 +72,11 @@ namespace Stubs
             return app;
         }
 
-        /// <summary>
-        /// Every answer carries Content-Length, because the project's token handler reads exactly
-        /// that many bytes.
-        /// </summary>
         internal static async Task Send(HttpContext context, int status, object body)
         {
             byte[] bytes = JsonSerializer.SerializeToUtf8Bytes(body);
             context.Response.StatusCode = status;
             context.Response.ContentType = "application/json";
-            context.Response.ContentLength = bytes.Length;
             await context.Response.Body.WriteAsync(bytes);
         }
 

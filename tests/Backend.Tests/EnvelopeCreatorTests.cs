@@ -53,7 +53,10 @@ namespace Backend.Tests
         [Fact]
         public void CreatesEnvelopeWithSignerTabsAndCarbonCopy()
         {
-            var data = Envelope(Person("1", new Signer()), Person("2", new CarbonCopy()));
+            var unsigned = Person("3", new Signer());
+            unsigned.SignatureInfo = null;
+            var data = Envelope(Person("1", new Signer()), Person("2", new CarbonCopy()), unsigned);
+            data.MailBody = "Please sign the \"Contract\".\nThank you.";
             data.Tabs.Add(Place("1"));
             data.Tabs.Add(Place("1", TabTypeCode.InitialHere));
             data.DateSignedFields.Add(Place("1", TabTypeCode.DateSigned));
@@ -72,8 +75,9 @@ namespace Backend.Tests
             Assert.Equal("ana.sender@example.com", stored.SenderEmail);
             Assert.Equal(data.Documents[1].PDF, stored.Documents["2"]);
             var definition = JsonNode.Parse(stored.Definition);
+            Assert.Equal(data.MailBody, definition["emailBlurb"].ToString());
             Assert.Equal(new[] { "1", "2" }, definition["documents"].AsArray().Select(d => d["documentId"].ToString()));
-            var signer = definition["recipients"]["signers"].AsArray().Single();
+            var signer = definition["recipients"]["signers"][0];
             Assert.Equal("person1@example.com", signer["email"].ToString());
             Assert.Equal(
                 new[] { "signHereTabs", "initialHereTabs", "dateSignedTabs", "textTabs", "checkboxTabs", "radioGroupTabs" },
@@ -81,6 +85,7 @@ namespace Backend.Tests
             Assert.Equal("1 Main St", signer["tabs"]["textTabs"][0]["value"].ToString());
             Assert.Equal(new[] { "basic", "full" }, signer["tabs"]["radioGroupTabs"][0]["radios"].AsArray().Select(r => r["value"].ToString()));
             Assert.Equal("person2@example.com", definition["recipients"]["carbonCopies"][0]["email"].ToString());
+            Assert.Null(definition["recipients"]["signers"][1]["signatureInfo"]);
         }
 
         [Fact]
@@ -88,7 +93,7 @@ namespace Backend.Tests
         {
             var authentication = Authentication();
             authentication.SOBOFlag = true;
-            authentication.SenderToken = _standIn.Token("bo.behalf@example.com", "bo-password");
+            authentication.SenderToken = _standIn.Token("bo.behalf@example.com", "bo+pass&word");
 
             var result = Create(Envelope(Person("1", new Signer())), authentication);
 
@@ -130,12 +135,14 @@ namespace Backend.Tests
             var agent = Person("1", new Agent { CanEditEmail = true });
             agent.RecipientAuthentication = new RecipientAuthentication { IDCheckConfigurationName = "ID Check $", RequireIDLookup = true };
             var editor = Person("2", new Editor());
-            editor.RecipientAuthentication = new SmsRecipientAuthentication { IDCheckConfigurationName = "SMS Auth $", SenderProvidedNumbers = new List<string> { "5551234" } };
+            editor.RecipientAuthentication = new SmsRecipientAuthentication { IDCheckConfigurationName = "SMS Auth $", SenderProvidedNumbers = new List<string> { "+1 555-1234" } };
             var intermediary = Person("3", new Intermediary { CanEditName = true });
-            intermediary.RecipientAuthentication = new PhoneRecipientAuthentication { IDCheckConfigurationName = "Phone Auth $", SenderProvidedNumbers = new[] { "5559876" }, RecordVoicePrint = true };
+            intermediary.RecipientAuthentication = new PhoneRecipientAuthentication { IDCheckConfigurationName = "Phone Auth $", SenderProvidedNumbers = new[] { "+1 555-9876" }, RecordVoicePrint = true };
             var certifiedDelivery = Person("4", new CertifiedDelivery());
             certifiedDelivery.RecipientAuthentication = new RecipientAuthentication { IDCheckConfigurationName = "Google" };
-            var data = Envelope(agent, editor, intermediary, certifiedDelivery, Person("5", new InPersonSigner()));
+            var unsignedInPerson = Person("6", new InPersonSigner());
+            unsignedInPerson.SignatureInfo = null;
+            var data = Envelope(agent, editor, intermediary, certifiedDelivery, Person("5", new InPersonSigner()), unsignedInPerson);
             data.Host = new HostSigner { HostName = "Hugo Host", HostEmail = "hugo.host@example.com" };
             data.Tabs.Add(Place("5"));
 
@@ -144,11 +151,13 @@ namespace Backend.Tests
             Assert.Equal(ErrorCode.Success, result.ErrorCode);
             var recipients = JsonNode.Parse(_standIn.Stored(result.EnvelopeResponse).Definition)["recipients"];
             Assert.Equal("ID Check $", recipients["agents"][0]["idCheckConfigurationName"].ToString());
-            Assert.Equal("5551234", recipients["editors"][0]["smsAuthentication"]["senderProvidedNumbers"][0].ToString());
+            Assert.Equal("+1 555-1234", recipients["editors"][0]["smsAuthentication"]["senderProvidedNumbers"][0].ToString());
+            Assert.Equal("+1 555-9876", recipients["intermediaries"][0]["phoneAuthentication"]["senderProvidedNumbers"][0].ToString());
             Assert.Equal("True", recipients["intermediaries"][0]["phoneAuthentication"]["recordVoicePrint"].ToString());
             Assert.Equal("Google", recipients["certifiedDeliveries"][0]["idCheckConfigurationName"].ToString());
             Assert.Equal("hugo.host@example.com", recipients["inPersonSigners"][0]["hostEmail"].ToString());
             Assert.Single(recipients["inPersonSigners"][0]["tabs"]["signHereTabs"].AsArray());
+            Assert.Null(recipients["inPersonSigners"][1]["signatureInfo"]);
         }
     }
 }

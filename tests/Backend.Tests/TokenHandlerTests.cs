@@ -29,7 +29,7 @@ namespace Backend.Tests
         public void RevokesKnownTokensOnly()
         {
             var handler = _standIn.TokenHandler();
-            string token = handler.getDocusignOauth2Token("bo.behalf@example.com", "bo-password", EnvironmentURL);
+            string token = handler.getDocusignOauth2Token("bo.behalf@example.com", "bo+pass&word", EnvironmentURL);
 
             Assert.Equal(0, handler.revokeDocusignOauth2Token(token, EnvironmentURL));
             Assert.Null(handler.getAccountInformation(token, EnvironmentURL));

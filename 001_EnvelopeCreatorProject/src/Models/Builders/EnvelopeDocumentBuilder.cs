@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using Newtonsoft.Json;
 
 namespace EnvelopeCreatorProject.Models.Builders
 {
@@ -20,8 +21,8 @@ namespace EnvelopeCreatorProject.Models.Builders
 		private string getTabMetaData(DocusignDocument doc)
 		{
             return
-				"{\"name\":\"" + doc.FileName +
-				"\",\"documentId\":\"" + doc.ID +
+				"{\"name\":" + JsonConvert.ToString(doc.FileName) +
+				",\"documentId\":\"" + doc.ID +
 				"\",\"order\":\"" + doc.Order + "\"}";
 		}
 	}

@@ -1,4 +1,5 @@
 using System.Text;
+using Newtonsoft.Json;
 
 namespace EnvelopeCreatorProject.Models.Builders
 {
@@ -15,9 +16,9 @@ namespace EnvelopeCreatorProject.Models.Builders
 
         public void BuildTo(StringBuilder strBuilder) {
 
-			strBuilder.AppendLine("\"emailBlurb\":\"" + _body +"\",");
+			strBuilder.AppendLine("\"emailBlurb\":" + JsonConvert.ToString(_body) +",");
 
-			strBuilder.AppendLine("\"emailSubject\":\"" + _subject +"\",");
+			strBuilder.AppendLine("\"emailSubject\":" + JsonConvert.ToString(_subject) +",");
 
 		}
 	}

@@ -131,14 +131,14 @@ namespace EnvelopeCreatorProject.Models.Recipients
         }
 
         /// <summary>
-        /// Returns an empty string when there is no signature info, so the caller must not add a
-        /// separator for it.
+        /// Returns an empty string when there is no signature info, else text ending in a comma, so
+        /// the caller must not add a separator after it.
         /// </summary>
         protected string GetSignatureInfoTo(Recipient objRecipient)
         {
             if (objRecipient.SignatureInfo == null) return String.Empty;
             return
-                $@"{'"'}signatureInfo{'"'}:{{{'"'}fontStyle{'"'}:{JsonString(objRecipient.SignatureInfo.FontStyle)},{'"'}signatureName{'"'}:{JsonString(objRecipient.SignatureInfo.SignatureName)},{'"'}signatureInitials{'"'}:{JsonString(objRecipient.SignatureInfo.SignatureInitials)}}}";
+                $@"{'"'}signatureInfo{'"'}:{{{'"'}fontStyle{'"'}:{JsonString(objRecipient.SignatureInfo.FontStyle)},{'"'}signatureName{'"'}:{JsonString(objRecipient.SignatureInfo.SignatureName)},{'"'}signatureInitials{'"'}:{JsonString(objRecipient.SignatureInfo.SignatureInitials)}}},";
         }
 
         private static string JsonString(object value)

@@ -52,7 +52,7 @@ namespace EnvelopeCreatorProject.Models.Signers {
 			using (var body = new MemoryStream()) {
 				WriteText(body, "--" + boundary + "\r\nContent-Type: application/json\r\nContent-Disposition: form-data\r\n\r\n" + envelopeJson + "\r\n");
 				foreach (var document in envelopeData.Documents) {
-					WriteText(body, "--" + boundary + "\r\nContent-Type: application/pdf\r\nContent-Disposition: file; filename=\"" + document.FileName + "\"; documentid=" + document.ID + "\r\n\r\n");
+					WriteText(body, "--" + boundary + "\r\nContent-Type: application/pdf\r\nContent-Disposition: file; filename=\"" + document.FileName.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"; documentid=" + document.ID + "\r\n\r\n");
 					body.Write(document.PDF, 0, document.PDF.Length);
 					WriteText(body, "\r\n");
 				}

@@ -29,7 +29,7 @@ namespace EnvelopeCreatorProject.Models.Recipients.RecipientTypeBuilders
                 throw new SignerHostNullException();
             }
 
-            var output = $"{{{GetRecipientInPersonInfo(objRecipient)},{GetSignatureInfoTo(objRecipient)},{GetSignTabs(objRecipient)}}}";
+            var output = $"{{{GetRecipientInPersonInfo(objRecipient)},{GetSignatureInfoTo(objRecipient)}{GetSignTabs(objRecipient)}}}";
             return output;
         }
 

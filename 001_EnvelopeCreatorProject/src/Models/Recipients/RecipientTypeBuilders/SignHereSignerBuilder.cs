@@ -23,7 +23,7 @@ namespace EnvelopeCreatorProject.Models.Recipients.RecipientTypeBuilders
             return $"{{{"\""}email{"\""}:{JsonConvert.ToString(recipient.Email)}," +
                     $"{"\""}name{"\""}:{JsonConvert.ToString(recipient.UserName)}," +
                     $"{GetRecipientCommonInfo(recipient)}," +
-                    $"{GetSignatureInfoTo(recipient)}," +
+                    $"{GetSignatureInfoTo(recipient)}" +
                     $"{GetSignTabs(recipient)}}}";
         }
 
