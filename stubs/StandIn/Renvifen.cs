@@ -1,5 +1,6 @@
 // Stand-in for the internal Renvifen system (not the real service): its token endpoint and the
-// self-service endpoint that hands the web API the envelope data of a request.
+// self-service endpoint that hands the web API the envelope data of a request. It answers indented,
+// multi-line JSON.
 namespace Stubs
 {
     using System;
@@ -12,6 +13,8 @@ namespace Stubs
 
     internal static class Renvifen
     {
+        private static readonly JsonSerializerOptions Indented = new JsonSerializerOptions { WriteIndented = true };
+
         internal static void Map(WebApplication app)
         {
             app.MapPost("/renvifen/oauth/token", Token);
@@ -24,13 +27,13 @@ namespace Stubs
             var user = store.Settings.Renvifen;
             if (form["grant_type"] != "password" || form["username"] != user.UserName || form["password"] != user.Password)
             {
-                await StandIn.Send(context, 400, new { error = "invalid_grant" });
+                await StandIn.Send(context, 400, new { error = "invalid_grant" }, Indented);
                 return;
             }
 
             string token = Guid.NewGuid().ToString("N");
             store.RenvifenTokens[token] = user.UserName;
-            await StandIn.Send(context, 200, new { access_token = token });
+            await StandIn.Send(context, 200, new { access_token = token }, Indented);
         }
 
         /// <summary>
@@ -59,13 +62,13 @@ namespace Stubs
                 {
                     ["ErrorCode"] = 0,
                     ["ResultData"] = new JsonObject { ["EnvelopeData"] = envelopeData.DeepClone() }
-                });
+                }, Indented);
             else
                 await StandIn.Send(context, 200, new JsonObject
                 {
                     ["ErrorCode"] = 1,
                     ["Message"] = "The request holds no envelope data with a document."
-                });
+                }, Indented);
         }
     }
 }

@@ -72,9 +72,9 @@ namespace Stubs
             return app;
         }
 
-        internal static async Task Send(HttpContext context, int status, object body)
+        internal static async Task Send(HttpContext context, int status, object body, JsonSerializerOptions options = null)
         {
-            byte[] bytes = JsonSerializer.SerializeToUtf8Bytes(body);
+            byte[] bytes = JsonSerializer.SerializeToUtf8Bytes(body, options);
             context.Response.StatusCode = status;
             context.Response.ContentType = "application/json";
             await context.Response.Body.WriteAsync(bytes);

@@ -53,6 +53,7 @@ namespace Backend.Tests
 
             Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
             Assert.Equal("An error occurred, please try again or contact the administrator.", await response.Content.ReadAsStringAsync());
+            Assert.Contains("\"Message\": \"The request holds no envelope data with a document.\"", response.ReasonPhrase);
         }
 
         [Fact]

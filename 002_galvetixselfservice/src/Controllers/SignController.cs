@@ -37,7 +37,7 @@ namespace galvetix.selfservice.Controllers {
             {                    
                 throw new System.Web.Http.HttpResponseException(new HttpResponseMessage(HttpStatusCode.InternalServerError) {
                     Content = new StringContent($"An error occurred, please try again or contact the administrator."),
-                    ReasonPhrase = e.Message
+                    ReasonPhrase = e.Message.Replace("\r", "").Replace("\n", " ")
                 });
             }
 
