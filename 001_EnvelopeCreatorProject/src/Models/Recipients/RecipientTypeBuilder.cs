@@ -44,7 +44,7 @@ namespace EnvelopeCreatorProject.Models.Recipients
             var builders = new Dictionary<string, IIdentityCheckBuilder>
             {
                 {"",  new NoAuthTypeBuilder()},
-                {"ID Check $",  new IdCheckBuilderBuilder()},
+                {"ID Check $",  new IdCheckAuthTypeBuilder()},
                 {"SMS Auth $",  new SmsAuthTypeBuilder()},
                 {"Phone Auth $",  new PhoneAuthTypeBuilder()},
                 {"Live ID",  new SocialAuthTypeBuilder()},

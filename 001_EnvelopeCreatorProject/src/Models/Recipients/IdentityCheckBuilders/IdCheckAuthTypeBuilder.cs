@@ -4,7 +4,7 @@ namespace EnvelopeCreatorProject.Models.Recipients.IdentityCheckBuilders
     using IdentityCheck;
 
 
-    public class IdCheckBuilderBuilder : AuthTypeBuilder, IIdentityCheckBuilder
+    public class IdCheckAuthTypeBuilder : AuthTypeBuilder, IIdentityCheckBuilder
     {
         public string Build(Recipient recipient)
         {
