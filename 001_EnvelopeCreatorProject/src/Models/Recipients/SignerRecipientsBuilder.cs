@@ -16,17 +16,17 @@ namespace EnvelopeCreatorProject.Models.Recipients
     {
         private readonly List<Tab> _signHereTabs;
         private readonly List<Tab> _initialsTabs;
-        private readonly List<Tab> _dataSignFields;
+        private readonly List<Tab> _dateSignedFields;
         private readonly List<HtmlTab> _textTabs;
         private readonly List<HtmlTab> _checkboxTabs;
         private readonly List<RadioGroupTab> _radioGroupTabs;
 
-        internal SignerRecipientsBuilder(List<Tab> signHereTabs, List<Tab> initialsTabs, List<Tab> dataSignFields,
+        internal SignerRecipientsBuilder(List<Tab> signHereTabs, List<Tab> initialsTabs, List<Tab> dateSignedFields,
             List<HtmlTab> textTabs, List<HtmlTab> checkboxTabs, List<RadioGroupTab> radioGroupTabs)
         {
             _signHereTabs = signHereTabs;
             _initialsTabs = initialsTabs;
-            _dataSignFields = dataSignFields;
+            _dateSignedFields = dateSignedFields;
             _textTabs = textTabs;
             _checkboxTabs = checkboxTabs;
             _radioGroupTabs = radioGroupTabs;
@@ -153,7 +153,7 @@ namespace EnvelopeCreatorProject.Models.Recipients
             {
                 GetTabs(_signHereTabs, objRecipient, "signHereTabs"),
                 GetTabs(_initialsTabs, objRecipient, "initialHereTabs"),
-                GetTabs(_dataSignFields, objRecipient, "dateSignedTabs"),
+                GetTabs(_dateSignedFields, objRecipient, "dateSignedTabs"),
                 GetHtmlTabs(_textTabs, objRecipient, "textTabs"),
                 GetHtmlTabs(_checkboxTabs, objRecipient, "checkboxTabs"),
                 GetHtmlRadioGroupTabs(_radioGroupTabs, objRecipient, "radioGroupTabs")

@@ -12,12 +12,12 @@ namespace EnvelopeCreatorProject.Models.Recipients.RecipientTypeBuilders
         internal InPersonSignersBuilder(
              List<Tab> signTabs,
              List<Tab> initialsTabs,
-             List<Tab> dataSignFields,
+             List<Tab> dateSignedFields,
              List<HtmlTab> textTabs,
              List<HtmlTab> checkboxTabs,
              List<RadioGroupTab> radioGroupTabs,
              HostSigner host)
-            : base(signTabs, initialsTabs, dataSignFields, textTabs, checkboxTabs, radioGroupTabs)
+            : base(signTabs, initialsTabs, dateSignedFields, textTabs, checkboxTabs, radioGroupTabs)
         {
             this._host = host;
         }

@@ -10,11 +10,11 @@ namespace EnvelopeCreatorProject.Models.Recipients.RecipientTypeBuilders
         internal SignHereSignerBuilder(
             List<Tab> signHereTabs,
             List<Tab> initialsTabs,
-            List<Tab> dataSignFields,
+            List<Tab> dateSignedFields,
             List<HtmlTab> textTabs,
             List<HtmlTab> checkboxTabs,
             List<RadioGroupTab> radioGroupTabs)
-            : base(signHereTabs, initialsTabs, dataSignFields, textTabs, checkboxTabs, radioGroupTabs)
+            : base(signHereTabs, initialsTabs, dateSignedFields, textTabs, checkboxTabs, radioGroupTabs)
         {
         }
 
