@@ -14,11 +14,11 @@ namespace EnvelopeCreatorProject.Models.Builders
 
 		public void BuildTo(StringBuilder strBuilder) {
 			strBuilder.AppendLine("\"documents\":[");
-			strBuilder.AppendLine(string.Join(",", _documents.Select(getTabMetaData)));
+			strBuilder.AppendLine(string.Join(",", _documents.Select(getDocumentMetaData)));
 			strBuilder.AppendLine("],");
 		}
 
-		private string getTabMetaData(DocusignDocument doc)
+		private string getDocumentMetaData(DocusignDocument doc)
 		{
             return
 				"{\"name\":" + JsonConvert.ToString(doc.FileName) +
