@@ -66,30 +66,27 @@ namespace EnvelopeCreatorProject.Models.Recipients
             var tabsToInclude = GetHtmlTabsToInclude(tabs, objRecipient.ID);
 
             if (!tabsToInclude.Any()) return String.Empty;
-            // This resolves to the RadioGroupTab overload of getTabMetaData, not the Tab one.
-            // Changing that overload's parameter type would silently drop groupName and radios.
-            return $@"{'"'}{name}{'"'}:[{string.Join(",", tabsToInclude.Select(getTabMetaData))}]";
+            return $@"{'"'}{name}{'"'}:[{string.Join(",", tabsToInclude.Select(getRadioGroupTabMetaData))}]";
         }
 
         /// <summary>
         /// FieldName is written as groupName. Line breaks and indentation inside these verbatim
         /// strings go into the output; JSON ignores that whitespace.
         /// </summary>
-        protected string getTabMetaData(RadioGroupTab tab)
+        protected string getRadioGroupTabMetaData(RadioGroupTab tab)
         {
             return $@"{{{'"'}documentId{'"'}:{JsonString(tab.DocumentID)},
                 {'"'}recipientId{'"'}:{JsonString(tab.RecipientID)},
                 {'"'}groupName{'"'}:{JsonString(tab.FieldName)},
                 {'"'}required{'"'}:{tab.Required.ToString().ToLower()},
                 {'"'}shared{'"'}:{tab.Shared.ToString().ToLower()},
-                {'"'}radios{'"'}:[{string.Join(",", tab.Radios.Select(getTabMetadata))}]}}";
+                {'"'}radios{'"'}:[{string.Join(",", tab.Radios.Select(getRadioTabMetaData))}]}}";
         }
 
         /// <summary>
-        /// Writes one radio button of a group. The name differs only in letter case from
-        /// getTabMetaData.
+        /// Writes one radio button of a group.
         /// </summary>
-        protected string getTabMetadata(RadioTab tab)
+        protected string getRadioTabMetaData(RadioTab tab)
         {
             return $@"{{{'"'}xPosition{'"'}:{JsonString(tab.XPosition)}, 
                 {'"'}yPosition{'"'}:{JsonString(tab.YPosition)},
