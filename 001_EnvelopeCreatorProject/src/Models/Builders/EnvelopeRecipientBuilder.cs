@@ -42,7 +42,7 @@ namespace EnvelopeCreatorProject.Models.Builders
             // The table is built fresh on every call, so calling BuildTo twice does not add
             // recipients twice. Signers and in-person signers share the same tab lists, with sign
             // and initial tabs split out by type above.
-            var signHandlers = new Dictionary<RecipientType.RecipientTypeCode, RecipientTypeBuilder>
+            var recipientTypeBuilders = new Dictionary<RecipientType.RecipientTypeCode, RecipientTypeBuilder>
             {
                 { RecipientType.RecipientTypeCode.CarbonCopy, new CarbonCopiesBuilder()},
                 { RecipientType.RecipientTypeCode.Signer, new SignHereSignerBuilder(signTabs, initialSignTabs, _dateSignedFields, _textTabs, _checkboxTabs, _radioGroupTabs)},
@@ -54,12 +54,12 @@ namespace EnvelopeCreatorProject.Models.Builders
             };
 
             // A recipient whose type code has no entry in this table throws KeyNotFoundException.
-            _recipients.ForEach(r => signHandlers[r.GetType()].AddRecipientData(r));
+            _recipients.ForEach(r => recipientTypeBuilders[r.GetType()].AddRecipientData(r));
 
             strBuilder.AppendLine("\"recipients\":{");
             // Distinct keeps first-seen order, so each type's array appears once, in the order its
             // first recipient appears. With no recipients the object is empty.
-            strBuilder.AppendLine(string.Join(",", _recipients.Select(r => r.GetType()).Distinct().Select(t => signHandlers[t].GetRecipientsData())));
+            strBuilder.AppendLine(string.Join(",", _recipients.Select(r => r.GetType()).Distinct().Select(t => recipientTypeBuilders[t].GetRecipientsData())));
             // Unlike the settings and status output, this writes no trailing comma, so nothing can
             // follow it in the same object unless the caller adds one.
             strBuilder.AppendLine("}");
