@@ -6,16 +6,16 @@ namespace EnvelopeCreatorProject.Models.Recipients.IdentityCheck
 
     public abstract class AuthTypeBuilder
     {
-        protected StringBuilder _objRecipient;
+        protected StringBuilder _identityCheckJson;
 
         protected AuthTypeBuilder()
         {
-            this._objRecipient = new StringBuilder();
+            this._identityCheckJson = new StringBuilder();
         }
 
         public void Build(Recipient recipient)
         {
-            this._objRecipient.AppendLine($"{"\""}requireIdLookup{"\""}:{"\""}{recipient.RecipientAuthentication.RequireIDLookup}{"\""},{"\""}idCheckConfigurationName{"\""}:{JsonConvert.ToString(recipient.RecipientAuthentication.IDCheckConfigurationName)},");
+            this._identityCheckJson.AppendLine($"{"\""}requireIdLookup{"\""}:{"\""}{recipient.RecipientAuthentication.RequireIDLookup}{"\""},{"\""}idCheckConfigurationName{"\""}:{JsonConvert.ToString(recipient.RecipientAuthentication.IDCheckConfigurationName)},");
         }
     }
 }

@@ -10,15 +10,15 @@ namespace EnvelopeCreatorProject.Models.Recipients.IdentityCheckBuilders
         public string Build(Recipient recipient)
         {
             base.Build(recipient);
-            this._objRecipient.AppendLine("\"phoneAuthentication\":{");
-            this._objRecipient.AppendLine("\"senderProvidedNumbers\":[");
-            this._objRecipient.AppendLine(string.Join(",", ((PhoneRecipientAuthentication) recipient.RecipientAuthentication).SenderProvidedNumbers.Select(n => JsonConvert.ToString(n))));
-            this._objRecipient.AppendLine("],");
-            this._objRecipient.AppendLine($"\"recipMayProvideNumber\":\"{((PhoneRecipientAuthentication) recipient.RecipientAuthentication).RecipMayProvideNumber.ToString()}\",");
-            this._objRecipient.AppendLine($"\"validateRecipProvidedNumber\":\"{((PhoneRecipientAuthentication) recipient.RecipientAuthentication).ValidateRecipProvidedNumber.ToString()}\",");
-            this._objRecipient.AppendLine($"\"recordVoicePrint\":\"{((PhoneRecipientAuthentication) recipient.RecipientAuthentication).RecordVoicePrint.ToString()}\"");
-            this._objRecipient.Append("},");
-            return this._objRecipient.ToString();
+            this._identityCheckJson.AppendLine("\"phoneAuthentication\":{");
+            this._identityCheckJson.AppendLine("\"senderProvidedNumbers\":[");
+            this._identityCheckJson.AppendLine(string.Join(",", ((PhoneRecipientAuthentication) recipient.RecipientAuthentication).SenderProvidedNumbers.Select(n => JsonConvert.ToString(n))));
+            this._identityCheckJson.AppendLine("],");
+            this._identityCheckJson.AppendLine($"\"recipMayProvideNumber\":\"{((PhoneRecipientAuthentication) recipient.RecipientAuthentication).RecipMayProvideNumber.ToString()}\",");
+            this._identityCheckJson.AppendLine($"\"validateRecipProvidedNumber\":\"{((PhoneRecipientAuthentication) recipient.RecipientAuthentication).ValidateRecipProvidedNumber.ToString()}\",");
+            this._identityCheckJson.AppendLine($"\"recordVoicePrint\":\"{((PhoneRecipientAuthentication) recipient.RecipientAuthentication).RecordVoicePrint.ToString()}\"");
+            this._identityCheckJson.Append("},");
+            return this._identityCheckJson.ToString();
         }
     }
 }

@@ -9,13 +9,13 @@ namespace EnvelopeCreatorProject.Models.Recipients.IdentityCheckBuilders
         public string Build(Recipient recipient)
         {
             base.Build(recipient);
-            this._objRecipient.AppendLine("\"smsAuthentication\":{");
-            this._objRecipient.AppendLine("\"senderProvidedNumbers\":[");
-            this._objRecipient.AppendLine(string.Join(",", ((SmsRecipientAuthentication)recipient.RecipientAuthentication).SenderProvidedNumbers.Select(n => JsonConvert.ToString(n))));
-            this._objRecipient.AppendLine("]");
-            this._objRecipient.Append("},");
+            this._identityCheckJson.AppendLine("\"smsAuthentication\":{");
+            this._identityCheckJson.AppendLine("\"senderProvidedNumbers\":[");
+            this._identityCheckJson.AppendLine(string.Join(",", ((SmsRecipientAuthentication)recipient.RecipientAuthentication).SenderProvidedNumbers.Select(n => JsonConvert.ToString(n))));
+            this._identityCheckJson.AppendLine("]");
+            this._identityCheckJson.Append("},");
 
-            return this._objRecipient.ToString();
+            return this._identityCheckJson.ToString();
         }
     }
 }

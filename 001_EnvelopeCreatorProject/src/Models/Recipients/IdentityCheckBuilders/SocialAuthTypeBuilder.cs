@@ -7,7 +7,7 @@ namespace EnvelopeCreatorProject.Models.Recipients.IdentityCheckBuilders
         public string Build(Recipient recipient)
         {
             base.Build(recipient);
-            return this._objRecipient.ToString();
+            return this._identityCheckJson.ToString();
         }
     }
 }
