@@ -87,19 +87,16 @@ namespace EnvelopeCreatorProject
                 request.ContentLength = bytes.Length;
                 request.Credentials = CredentialCache.DefaultCredentials;
 
-                Stream requestStream = null;
                 if (!contentType.Equals("GET"))
                 {
-                    using (requestStream = request.GetRequestStream())
+                    using (Stream requestStream = request.GetRequestStream())
                     {
                         requestStream.Write(bytes, 0, bytes.Length);
                     }
                 }
-                //This web response object responds the webrequest based on the request method
-                WebResponse webResponse = null;
-
                 request.Timeout = 60000;
-                using (webResponse = request.GetResponse())
+                //This web response object responds the webrequest based on the request method
+                using (WebResponse webResponse = request.GetResponse())
                 {
 
 
@@ -159,10 +156,8 @@ namespace EnvelopeCreatorProject
                 request.Accept = "application/json";
                 request.ContentType = "application/json";
 
-                WebResponse webResponse = null;
-
                 request.Timeout = 60000;
-                using (webResponse = request.GetResponse())
+                using (WebResponse webResponse = request.GetResponse())
                 {
 
 
@@ -181,7 +176,7 @@ namespace EnvelopeCreatorProject
                 _error = Ex.Message;
             }
 
-            return JsonConvert.DeserializeObject<DocusignAccountInformation>(jsonAccountInfo); ;
+            return JsonConvert.DeserializeObject<DocusignAccountInformation>(jsonAccountInfo);
         }
     }
 }
