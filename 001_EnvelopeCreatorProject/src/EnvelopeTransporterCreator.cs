@@ -48,7 +48,7 @@ namespace EnvelopeCreatorProject {
 			catch (Exception ex) {
 				logger.LogError(" -- CreateEnvelope error -- " +
 					"MESSAGE: " + ex.Message +
-					". STACK TRACE: " + ex.StackTrace.ToString());
+					". STACK TRACE: " + ex.StackTrace);
 
 				return new EnvelopeResult {
 					ErrorCode = ErrorCode.Unknown,

@@ -36,7 +36,7 @@ namespace galvetix.selfservice.Controllers {
             catch (Exception e)
             {                    
                 throw new System.Web.Http.HttpResponseException(new HttpResponseMessage(HttpStatusCode.InternalServerError) {
-                    Content = new StringContent($"An error occurred, please try again or contact the administrator."),
+                    Content = new StringContent("An error occurred, please try again or contact the administrator."),
                     ReasonPhrase = e.Message.Replace("\r", "").Replace("\n", " ")
                 });
             }

@@ -44,10 +44,10 @@ namespace EnvelopeCreatorProject.Models.Builders
             // Each object member is written only when set. Notification and custom fields use
             // camel-case names, so a property DisplayName is written as displayName.
             if (_settings.Notification != null)
-                strBuilder.AppendLine($"\"notification\":" + GetNotification(_settings.Notification) + ",");
-            if (_settings.EmailSettings != null) strBuilder.AppendLine($"\"emailSettings\":" + GetEmailSettings(_settings.EmailSettings) + ",");
+                strBuilder.AppendLine("\"notification\":" + GetNotification(_settings.Notification) + ",");
+            if (_settings.EmailSettings != null) strBuilder.AppendLine("\"emailSettings\":" + GetEmailSettings(_settings.EmailSettings) + ",");
             if (_settings.CustomFields != null)
-                strBuilder.AppendLine($"\"customFields\":" + GetCustomFields(_settings.CustomFields) + ",");
+                strBuilder.AppendLine("\"customFields\":" + GetCustomFields(_settings.CustomFields) + ",");
         }
 
         private string GetNotification(DocusignNotificationSettings docusignNotificationSettings)

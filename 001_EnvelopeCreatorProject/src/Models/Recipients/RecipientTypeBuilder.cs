@@ -36,7 +36,7 @@ namespace EnvelopeCreatorProject.Models.Recipients
         /// </summary>
         protected string GetRecipientCommonInfo(Recipient objRecipient)
         {
-            return $@"{'"'}recipientId{'"'}:{JsonConvert.ToString(Convert.ToString((object)objRecipient.ID))},{'"'}accessCode{'"'}:{JsonConvert.ToString(Convert.ToString((object)objRecipient.AccessCode))},{GetIdentityCheckBuilder(objRecipient.RecipientAuthentication.IDCheckConfigurationName).Build(objRecipient)}{'"'}routingOrder{'"'}:{JsonConvert.ToString(Convert.ToString((object)objRecipient.RoutingOrder))}";
+            return $@"{'"'}recipientId{'"'}:{JsonConvert.ToString(objRecipient.ID)},{'"'}accessCode{'"'}:{JsonConvert.ToString(objRecipient.AccessCode)},{GetIdentityCheckBuilder(objRecipient.RecipientAuthentication.IDCheckConfigurationName).Build(objRecipient)}{'"'}routingOrder{'"'}:{JsonConvert.ToString(Convert.ToString(objRecipient.RoutingOrder))}";
         }
 
         private IIdentityCheckBuilder GetIdentityCheckBuilder(string key)

@@ -29,8 +29,7 @@ namespace EnvelopeCreatorProject.Models.Recipients.RecipientTypeBuilders
                 throw new SignerHostNullException();
             }
 
-            var output = $"{{{GetRecipientInPersonInfo(objRecipient)},{GetSignatureInfoTo(objRecipient)}{GetSignTabs(objRecipient)}}}";
-            return output;
+            return $"{{{GetRecipientInPersonInfo(objRecipient)},{GetSignatureInfoTo(objRecipient)}{GetSignTabs(objRecipient)}}}";
         }
 
         private string GetRecipientInPersonInfo(Recipient recipient)
